@@ -151,11 +151,10 @@ namespace Ixtelin.Synapse3.GiannaBrightnessControl
         {
             try
             {
+                // The drag is over even if Set throws, so later changes are sent again.
+                dragStarted = false;
                 Slider objSlider = (Slider)sender;
                 objBrightnessClient.Set(new Contract.LedBrightnessLib.LedBrightness { Device = UtilityFunctions.ConvertDevice(objDevice), Brightness = Convert.ToUInt32(objSlider.Value), State = Convert.ToBoolean(btnBrightnessToggle.IsChecked) ? (uint)1 : (uint)0, Profile = GetSetProfile });
-                // Cleared only after Set returns; if Set throws, dragStarted stays true and
-                // ValueChanged keeps skipping sends until a later drag completes without error.
-                dragStarted = false;
             }
             catch (Exception ex)
             {
