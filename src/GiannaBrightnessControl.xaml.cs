@@ -170,7 +170,7 @@ namespace Ixtelin.Synapse3.GiannaBrightnessControl
             // Delta is an int, so the division truncates toward zero: one standard notch (120)
             // moves the value by 1, 240 by 2, while a smaller delta such as 60 from a fine-grained
             // wheel moves nothing.
-            slid.Value = slid.Value + e.Delta / 120;
+            slid.Value = slid.Value + e.Delta / Mouse.MouseWheelDeltaForOneLine;
         }
         #endregion
 
