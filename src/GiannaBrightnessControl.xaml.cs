@@ -166,11 +166,11 @@ namespace Ixtelin.Synapse3.GiannaBrightnessControl
             // Marking the wheel event handled stops it from reaching the slider and its parents,
             // so the step below is the only change the wheel makes.
             e.Handled = true;
-            Slider slid = (Slider)sender;
+            Slider objSlider = (Slider)sender;
             // Delta is an int, so the division truncates toward zero: one standard notch (120)
             // moves the value by 1, 240 by 2, while a smaller delta such as 60 from a fine-grained
             // wheel moves nothing.
-            slid.Value = slid.Value + e.Delta / Mouse.MouseWheelDeltaForOneLine;
+            objSlider.Value = objSlider.Value + e.Delta / Mouse.MouseWheelDeltaForOneLine;
         }
         #endregion
 
