@@ -19,7 +19,7 @@ namespace Ixtelin.Synapse3.GiannaBrightnessControl
     public partial class GiannaBrightnessControl : UserControl
     {
         DeviceInfo objDevice;
-        Contract.LedBrightnessLib.LedBrightness ledGetter;
+        Contract.LedBrightnessLib.LedBrightness objLedBrightness;
         LedBrightnessClient objBrightnessClient;
         bool dragStarted;
         private bool _isUiCall;
@@ -66,16 +66,16 @@ namespace Ixtelin.Synapse3.GiannaBrightnessControl
             try
             {
                 this.objDevice = objDevice;
-                ledGetter = await objBrightnessClient.GetByDeviceHandle(objDevice.Handle);
-                // Without a DataContext the device state is still read into ledGetter, but the
+                objLedBrightness = await objBrightnessClient.GetByDeviceHandle(objDevice.Handle);
+                // Without a DataContext the device state is still read into objLedBrightness, but the
                 // model, the global setting and the controls stay untouched, and _isUiCall stays
                 // false.
                 if (DataContext == null) return;
-                ((BrightnessModel)DataContext).IsBrightnessEnabled = Convert.ToBoolean(ledGetter.State);
-                ((BrightnessModel)DataContext).BrightnessValue = Convert.ToInt32(ledGetter.Brightness);
+                ((BrightnessModel)DataContext).IsBrightnessEnabled = Convert.ToBoolean(objLedBrightness.State);
+                ((BrightnessModel)DataContext).BrightnessValue = Convert.ToInt32(objLedBrightness.Brightness);
                 // IsAnimation is the inverse of the read state: true when lighting is off, false
                 // when on.
-                if (Convert.ToBoolean(ledGetter.State))
+                if (Convert.ToBoolean(objLedBrightness.State))
                 {
                     ((BrightnessModel)DataContext).IsAnimation = false;
                 }
@@ -83,7 +83,7 @@ namespace Ixtelin.Synapse3.GiannaBrightnessControl
                 {
                     ((BrightnessModel)DataContext).IsAnimation = true;
                 }
-                ApplicationSetting.GetApplicationSettingInstance().IsBrightnessEnables = ledGetter.State;
+                ApplicationSetting.GetApplicationSettingInstance().IsBrightnessEnables = objLedBrightness.State;
                 
                 _isUiCall = false;
                 // With _isUiCall false, Slider_ValueChanged ignores the slider update made here,
@@ -133,7 +133,7 @@ namespace Ixtelin.Synapse3.GiannaBrightnessControl
         /// </summary>
         private void Slider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (!dragStarted && _isUiCall && objBrightnessClient != null && ledGetter != null)
+            if (!dragStarted && _isUiCall && objBrightnessClient != null && objLedBrightness != null)
             {
                 try
                 {
